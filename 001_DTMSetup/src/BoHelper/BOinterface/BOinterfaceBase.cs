@@ -306,10 +306,10 @@ namespace DTMSetup.BoHelper.BOinterface
                 {
                     foreach (PackagePropertiesType pack in feature.FeatureItem)
                     {
-                        if ((pack.State == PackageStateType.activated) || (pack.State == PackageStateType.available))
+                        if ((pack.State == PackageStateType.Current) || (pack.State == PackageStateType.Available))
                         {
                             pack.NewStateSpecified = true;
-                            pack.NewState = PackageStateType.notavailable;
+                            pack.NewState = PackageStateType.Absent;
                         }
                     }
                 }
@@ -340,11 +340,11 @@ namespace DTMSetup.BoHelper.BOinterface
                 {
                     foreach (PackagePropertiesType pack in feature.FeatureItem)
                     {
-                        if ((pack.State == PackageStateType.activated) || (pack.State == PackageStateType.available))
+                        if ((pack.State == PackageStateType.Current) || (pack.State == PackageStateType.Available))
                         {
                             count += 1;
                             size += pack.PackedSize;
-                            if (pack.State == PackageStateType.activated)
+                            if (pack.State == PackageStateType.Current)
                                 size += pack.DeployedSize;
                         }
                     }

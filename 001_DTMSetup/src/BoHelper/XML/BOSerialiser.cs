@@ -7,6 +7,8 @@ namespace DTMSetup.BoHelper.XML
 {
     public static class BOSerialiser
     {
+        public const string TypesNamespace = "http://schemas.codewrights.biz/setup-tooling/types";
+
         public static string SerialiseObject<T>(this T objectToSerialize)
         {
             var serialized = string.Empty;

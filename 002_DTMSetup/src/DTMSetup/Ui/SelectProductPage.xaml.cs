@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.ComponentModel.Composition;
 using Pelreria.VisualInstaller;
 using DTMSetup.Ui.IndividualPages.ViewModels;
-using DTMSetup.Ui.Converters;
 
 namespace DTMSetup.Ui
 {

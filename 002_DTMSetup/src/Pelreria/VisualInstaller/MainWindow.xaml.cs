@@ -14,7 +14,6 @@ using DTMSetup.Ui.Data;
 using MenuButton.Controls;
 using ProcessStep;
 using Pelreria.Base.UI;
-using DTMSetup.Ui.Converters;
 using System.Windows.Controls;
 
 namespace Pelreria.VisualInstaller

@@ -3,6 +3,7 @@ namespace DTMSetup.Ui.Data
     using MenuButton.Controls;
     using DTMSetup.BoHelper.BOinterface;
     using DTMSetup.BoHelper.XML.Features;
+    using DTMSetup.BoHelper.XML.Properties;
     using DTMSetup.Ui.IndividualPages.ViewModels;
     using SelectionTree;
     using System;

@@ -40,10 +40,6 @@ namespace CodeWrights.SetupTooling.GUIDomainAssemblyLoader
         /// </summary>
         public void ExecuteFunction(string functionName, ref object[] parameters)
         {
-            if (engine == null)
-            {
-                throw new ObjectDisposedException("GUIContainerAssemblyLoader");
-            }
             MethodInfo function = engine.GetType().GetMethod(functionName);
             if (function == null)
             {

@@ -62,7 +62,7 @@ namespace DTMSetup.Tests
         public void BuildsTheTreeOfTheSampleContainer()
         {
             var sample = new BOinterface();
-            Assert.True(sample.InitialiseContainer(BoHelperTests.Sample, System.IO.Path.GetTempFileName() + ".dtmlib", BoHelperTests.Identifier, 1033));
+            Assert.True(sample.InitialiseContainer(BoHelperTests.Sample, System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".dtmlib"), BoHelperTests.Identifier, 1033));
             var tree = sample.GetProductsFromBO(Measuring, Protocol, true);
             sample.ReleaseContainer();
             Assert.Equal(new[] { "Flow", "Level", "Pressure" }, Names(tree));

@@ -96,7 +96,7 @@ namespace ContainerSetupEngine
             status = Run("Install", () =>
             {
                 CheckInitialized();
-                var changes = Items().Where(i => i.Item2.NewStateSpecified && i.Item2.NewState != i.Item2.State).ToList();
+                var changes = Items(features).Where(i => i.Item2.NewStateSpecified && i.Item2.NewState != i.Item2.State).ToList();
                 Notify(callback, changes, i => (i.Item2.NewState == PackageStateType.Current ? "Installing " : "Removing ") + Describe(i));
                 foreach (var change in changes)
                 {
@@ -194,7 +194,7 @@ namespace ContainerSetupEngine
         {
             long total = 0, deployed = 0;
             int toRemove = 0;
-            foreach (var item in Items().Select(i => i.Item2).Where(i => i.NewStateSpecified && i.NewState != i.State))
+            foreach (var item in Items(features).Select(i => i.Item2).Where(i => i.NewStateSpecified && i.NewState != i.State))
             {
                 if (item.NewState == PackageStateType.Current)
                 {
@@ -233,11 +233,6 @@ namespace ContainerSetupEngine
                 }
                 item.State = PackageStateType.Current;
             }
-        }
-
-        private IEnumerable<Tuple<FeatureListFeature, PackagePropertiesType>> Items()
-        {
-            return Items(features);
         }
 
         private static IEnumerable<Tuple<FeatureListFeature, PackagePropertiesType>> Items(FeatureList list)

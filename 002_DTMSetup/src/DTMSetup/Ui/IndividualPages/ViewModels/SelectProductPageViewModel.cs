@@ -62,10 +62,6 @@ namespace DTMSetup.Ui.IndividualPages.ViewModels
 
             switch ((FeatureListGrouping)FeatureGrouping)
             {
-                case FeatureListGrouping.Protocol:
-                    FeatureModel = bo.GetProductsFromBO(FeatureListGrouping.Protocol.ToString(), FeatureListGrouping.Measuring.ToString(),
-                                                        initial, mainWindow.LaunchAction == LaunchAction.Modify);
-                    break;
                 case FeatureListGrouping.State:
                     FeatureModel = new FeatureCollection();
                     foreach (string state in new[] { "installed", "new" })
@@ -83,7 +79,10 @@ namespace DTMSetup.Ui.IndividualPages.ViewModels
                     FeatureModel = bo.GetProductsFromBO(SearchText, ref firstFound, initial);
                     break;
                 default:
-                    FeatureModel = bo.GetProductsFromBO(FeatureListGrouping.Measuring.ToString(), FeatureListGrouping.Protocol.ToString(),
+                    // Measuring and Protocol: the two levels swap
+                    bool byProtocol = (FeatureListGrouping)FeatureGrouping == FeatureListGrouping.Protocol;
+                    FeatureModel = bo.GetProductsFromBO((byProtocol ? FeatureListGrouping.Protocol : FeatureListGrouping.Measuring).ToString(),
+                                                        (byProtocol ? FeatureListGrouping.Measuring : FeatureListGrouping.Protocol).ToString(),
                                                         initial, mainWindow.LaunchAction == LaunchAction.Modify);
                     break;
             }

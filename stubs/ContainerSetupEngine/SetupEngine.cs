@@ -27,6 +27,7 @@ namespace ContainerSetupEngine
         private string targetPath;
         private string identifier;
         private FeatureList features;
+        private long baseSize;
         private volatile bool cancelled;
 
         public void Initialize(ISetupLogging logger, string targetContainerPath, string sourceContainerPath, int lcid, out string status)
@@ -43,6 +44,7 @@ namespace ContainerSetupEngine
                 else
                 {
                     features = Read(sourceContainerPath);
+                    baseSize = features.Summary == null ? 0 : features.Summary.TotalDiskSpace;
                     foreach (var item in features.Feature.SelectMany(f => f.FeatureItem))
                     {
                         item.State = PackageStateType.Available;
@@ -192,7 +194,8 @@ namespace ContainerSetupEngine
 
         private FeatureListSummary ComputeSummary()
         {
-            long total = 0, deployed = 0;
+            // The base components take their size once, until the target holds an installation
+            long total = File.Exists(targetPath) ? 0 : baseSize, deployed = total;
             int toRemove = 0;
             foreach (var item in Items(features).Select(i => i.Item2).Where(i => i.NewStateSpecified && i.NewState != i.State))
             {

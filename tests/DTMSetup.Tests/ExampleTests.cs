@@ -35,6 +35,7 @@ namespace DTMSetup.Tests
                 Assert.Equal(0, Run(BoHelperTests.Identifier, target, out output));
                 Assert.Contains("System validation: Ok", output);
                 Assert.Contains("Install Promag 50 / HART: 58.00 MB", output);
+                Assert.Contains("Base components: 25.00 MB", output);
                 Assert.Contains("100% Installing Micropilot M / PA 4.0.0.0", output);
                 Assert.Contains("Install: Success", output);
 

@@ -148,6 +148,10 @@ namespace DTMSetup.Tests
             Assert.Equal(new[] { "/opt", "/var" }, sizes.Select(s => s.Path));
             Assert.Equal(new long[] { 150000000, 30000000 }, sizes.Select(s => s.Size));
             Assert.Equal(70000000, bo.GetDeployedContainerSizeFromBO());
+            var withoutDeployed = new BOinterface();
+            withoutDeployed.GetProductsFromBO(FeatureListSerializer.Serialize(new FeatureList { Feature = new[] { Feature("Gamma", null, null, Item(3, 0, PackageStateType.Current, 1000000, 4000000)) }, Summary = new FeatureListSummary { TotalDiskSpace = 250000000 } }));
+            Assert.Null(withoutDeployed.GetDeployedSizesFromBO());
+            Assert.Equal(250000000, withoutDeployed.GetDeployedContainerSizeFromBO());
             Assert.False(bo.IsAllFeaturesUninstalled());
             bo.RemoveAllFeatures();
             Assert.True(bo.IsAllFeaturesUninstalled());

@@ -344,7 +344,7 @@ namespace Pelreria.VisualInstaller
                         break;
 
                     case LaunchAction.Repair:
-                        CreateProcessStepsModify(model);
+                        CreateProcessStepsRepair(model);
                         break;
 
                     case LaunchAction.Help:

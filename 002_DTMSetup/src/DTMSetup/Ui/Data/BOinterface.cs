@@ -366,8 +366,8 @@ namespace DTMSetup.Ui.Data
             if (this.boFeatures != null)
             {
                 long deployedSizes = 0;
-                // DeployedDiskSpace is not null-checked here, unlike in GetDeployedSizesFromBO.
-                foreach (RequiredDiskSpaceTypeLocation sizes in this.boFeatures.Summary.DeployedDiskSpace)
+                // Without deployed data, the whole total is the container size.
+                foreach (RequiredDiskSpaceTypeLocation sizes in this.boFeatures.Summary.DeployedDiskSpace ?? new RequiredDiskSpaceTypeLocation[0])
                 {
                     deployedSizes += sizes.Size;
                 }

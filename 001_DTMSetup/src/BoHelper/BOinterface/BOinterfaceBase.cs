@@ -119,6 +119,8 @@ namespace DTMSetup.BoHelper.BOinterface
             catch
             {
                 IsInitialised = false;
+                Loader.Dispose();
+                Loader = null;
                 throw;
             }
 

@@ -11,7 +11,8 @@ namespace DTMSetup.BoHelper.BOinterface
 {
     public class BoLogger : MarshalByRefObject, ISetupLogging, IDisposable
     {
-        static Queue<string> logQueue = new Queue<string>();
+        Queue<string> logQueue = new Queue<string>();
+        private System.Text.StringBuilder logFileContent;
         private LogLevel logLevel { get; set; }
         private LogFormat logFormat { get; set; }
 
@@ -66,6 +67,7 @@ namespace DTMSetup.BoHelper.BOinterface
         public BoLogger(System.Text.StringBuilder logFileContent, LogFormat logFormat, LogLevel logLevel)
         {
             logQueue = new Queue<string>();
+            this.logFileContent = logFileContent;
 
             this.SetLogFormat(logFormat);
             this.SetLogLevel(logLevel);
@@ -155,6 +157,8 @@ namespace DTMSetup.BoHelper.BOinterface
                 lock (logBlock)
                 {
                     logQueue.Enqueue(message);
+                    if (logFileContent != null)
+                        logFileContent.Append(message);
                 }
             }
         }
@@ -210,6 +214,8 @@ namespace DTMSetup.BoHelper.BOinterface
                 lock (logBlock)
                 {
                     logQueue.Enqueue(message);
+                    if (logFileContent != null)
+                        logFileContent.Append(message);
                 }
             }
         }

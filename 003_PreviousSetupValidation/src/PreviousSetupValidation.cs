@@ -93,14 +93,17 @@ namespace PreviousSetupValidation
         bool MigrationFileRead = ReadMigrationFile();
         if (!MigrationFileRead)
         {
-          // A scan failure is logged but does not stop the check. DtmList then stays null or
-          // partly filled, and the outcome depends only on its count.
+          // A scan failure is logged and turns the result into a warning. A partly filled DtmList
+          // is dropped, so no incomplete list is reported or written.
           try
           {
             Scan();
           }
           catch (Exception ex)
           {
+            result = ValidationState.Warning;
+            LogMessage = "PreviousSetupValidation: Scan failed, DTMs unknown.";
+            DtmList = null;
             Model.Logger.Log("DTM Scanner: Error while scanning.");
             Model.Logger.Log("Error Message: " + ex.Message + "\r\nStack trace: " + ex.StackTrace);
             if (ex.InnerException != null)
@@ -110,7 +113,7 @@ namespace PreviousSetupValidation
           }
         }
 
-        // Finding no drivers leaves the result at Ok and keeps the "No DTMs found" log message.
+        // Finding no drivers leaves the result and the log message as they are.
         // Any found driver turns the result into a warning.
         if ((DtmList != null) && (DtmList.Count > 0))
         {          

@@ -20,7 +20,7 @@ namespace DTMSetup.BoHelper.XML
 
                 // Add namespaces to Xml Serializer
                 XmlSerializerNamespaces namespaces = new XmlSerializerNamespaces();
-                namespaces.Add("setuptypes", "http://schemas.codewrights.biz/setup-tooling/types");
+                namespaces.Add("setuptypes", TypesNamespace);
                 try
                 {
                     using (var serialisedData = new MemoryStream())

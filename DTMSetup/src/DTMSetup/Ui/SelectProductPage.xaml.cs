@@ -99,9 +99,8 @@ namespace DTMSetup.Ui
                         // same model object is assigned again.
                         FeatureSelectList.DataContext = null;
                         FeatureSelectList.DataContext = _model.FeatureModel;
-                        // Grouping index 3 is the only grouping whose first node is expanded after
-                        // a regroup.
-                        if (_model.FeatureGrouping == 3)
+                        // Search is the only grouping whose first node is expanded after a regroup.
+                        if (_model.FeatureGrouping == (int)FeatureListGrouping.Search)
                         {
                             FeatureSelectList.Expand(0);
                         }

@@ -534,18 +534,18 @@ namespace DTMSetup.Ui.Data
                 // When the token is longer than the name, taking all of the token's length makes
                 // the comparison fail, so such tokens never match. For example, "abc" finds
                 // "abcdef", but "abcdefg" finds nothing.
-                int nameLength = token.Length;
+                int tokenLength = token.Length;
 
-                if (nameLength <= name.Length)
+                if (tokenLength <= name.Length)
                 {
-                    if (String.Compare(name.Substring(0, nameLength), token, true) != 0)
+                    if (String.Compare(name.Substring(0, tokenLength), token, true) != 0)
                     {
                         isIncluded = false;
                     }
                 }
                 else
                 {
-                    if (String.Compare(name, token.Substring(0, nameLength), true) != 0)
+                    if (String.Compare(name, token.Substring(0, tokenLength), true) != 0)
                     {
                         isIncluded = false;
                     }

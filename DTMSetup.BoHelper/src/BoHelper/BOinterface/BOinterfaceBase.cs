@@ -420,10 +420,7 @@ namespace DTMSetup.BoHelper.BOinterface
         /// </summary>
         private void SetContainerAssemblyLoader(string containerPath, string identifier)
         {
-            FileMode fileMode = FileMode.Open;
-            FileAccess fileAccess = FileAccess.Read;
-
-            using (Package package = Package.Open(containerPath, fileMode, fileAccess))
+            using (Package package = Package.Open(containerPath, FileMode.Open, FileAccess.Read))
             {
                 var properties = package.PackageProperties;
                 var containerId = properties.Identifier;

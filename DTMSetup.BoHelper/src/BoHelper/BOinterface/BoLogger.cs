@@ -75,18 +75,17 @@ namespace DTMSetup.BoHelper.BOinterface
         #endregion
 
         #region utils
-        public bool IsDebugEnabled() { return ((logLevel > LogLevel.Info) ? true : false); }
-        public bool IsInfoEnabled() { return ((logLevel > LogLevel.Warn) ? true : false); }
-        public bool IsWarnEnabled() { return ((logLevel > LogLevel.Error) ? true : false); }
-        public bool IsErrorEnabled() { return ((logLevel > LogLevel.Fatal) ? true : false); }
-        public bool IsFatalEnabled() { return (true); }
+        public bool IsDebugEnabled() { return logLevel > LogLevel.Info; }
+        public bool IsInfoEnabled() { return logLevel > LogLevel.Warn; }
+        public bool IsWarnEnabled() { return logLevel > LogLevel.Error; }
+        public bool IsErrorEnabled() { return logLevel > LogLevel.Fatal; }
+        public bool IsFatalEnabled() { return true; }
 
         public void LogDebug(string logSource, string message)
         {
             if (IsDebugEnabled())
             {
-                var messageHeader = "Debug";
-                PrepareMessages(messageHeader, logSource, message);
+                PrepareMessages("Debug", logSource, message);
             }
         }
 
@@ -94,8 +93,7 @@ namespace DTMSetup.BoHelper.BOinterface
         {
             if (IsInfoEnabled())
             {
-                var messageHeader = "Info";
-                PrepareMessages(messageHeader, logSource, message);
+                PrepareMessages("Info", logSource, message);
             }
         }
 
@@ -103,8 +101,7 @@ namespace DTMSetup.BoHelper.BOinterface
         {
             if (IsWarnEnabled())
             {
-                var messageHeader = "Warning";
-                PrepareMessages(messageHeader, logSource, message);
+                PrepareMessages("Warning", logSource, message);
             }
         }
 
@@ -112,15 +109,13 @@ namespace DTMSetup.BoHelper.BOinterface
         {
             if (IsErrorEnabled())
             {
-                var messageHeader = "Error";
-                PrepareMessages(messageHeader, logSource, message);
+                PrepareMessages("Error", logSource, message);
             }
         }
 
         public void LogFatal(string logSource, string message)
         {
-            var messageHeader = "Fatal";
-            PrepareMessages(messageHeader, logSource, message);
+            PrepareMessages("Fatal", logSource, message);
         }
 
         public void SetLogLevel(LogLevel level)
@@ -137,13 +132,11 @@ namespace DTMSetup.BoHelper.BOinterface
         public string GetLastLogEntry()
         {
             string lastLogEntry = string.Empty;
-            int i = 0;
             lock (logBlock)
             {
                 foreach (var str in this.GetLogQueueContent())
                 {
                     lastLogEntry += str;
-                    i++;
                 }
             }
             return lastLogEntry;
@@ -184,9 +177,9 @@ namespace DTMSetup.BoHelper.BOinterface
             if (!string.IsNullOrEmpty(message) && !string.IsNullOrWhiteSpace(message))
             {
                 var timestamp = DateTime.Now;
-                int processIdentity = System.Diagnostics.Process.GetCurrentProcess().Id;
+                int processIdentity = Process.GetCurrentProcess().Id;
                 int threadIdentity = AppDomain.GetCurrentThreadId();
-                CultureInfo ci = System.Globalization.CultureInfo.CurrentUICulture;
+                CultureInfo ci = CultureInfo.CurrentUICulture;
                 switch (logFormat)
                 {
                     case LogFormat.BaFormat:
@@ -235,14 +228,14 @@ namespace DTMSetup.BoHelper.BOinterface
         public override object InitializeLifetimeService()
         {
             var lease = base.InitializeLifetimeService();
-            CodeWrights.SetupTooling.GUIDomainAssemblyLoader.RemotingLifetimeSponsor.RegisterSponsor(lease as ILease);
+            RemotingLifetimeSponsor.RegisterSponsor(lease as ILease);
 
             return lease;
         }
 
         internal void UnregisterLifetimeService()
         {
-            CodeWrights.SetupTooling.GUIDomainAssemblyLoader.RemotingLifetimeSponsor.UnregisterSponsor(this);
+            RemotingLifetimeSponsor.UnregisterSponsor(this);
         }
 
         public void Dispose()
